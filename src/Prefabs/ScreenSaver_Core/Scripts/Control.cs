@@ -18,8 +18,8 @@ public class Control : UnityEngine.MonoBehaviour {
             if (UnityEngine.Input.GetMouseButton(2)) quit = true;
             if (mousemove_close) if (UnityEngine.Input.GetAxis("Mouse X") != 0f || UnityEngine.Input.GetAxis("Mouse Y") != 0f) quit = true;
             if (UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.Space) && !GetComponent<Settings>().registered) UnityEngine.Application.OpenURL(GetComponent<Settings>().product_url);
-            if (UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.LeftArrow)) (UnityEngine.GameObject.Find("Camera").GetComponent("Camera Update") as AnimationCycler).LastAnimation();
-            if (UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.RightArrow)) (UnityEngine.GameObject.Find("Camera").GetComponent("Camera Update") as AnimationCycler).NextAnimation();
+            if (UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.LeftArrow)) UnityEngine.GameObject.Find("Camera").GetComponent<AnimationCycler>().LastAnimation();
+            if (UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.RightArrow)) UnityEngine.GameObject.Find("Camera").GetComponent<AnimationCycler>().NextAnimation();
             if (UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.PageUp)) UnityEngine.QualitySettings.IncreaseLevel();
             if (UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.PageDown)) UnityEngine.QualitySettings.DecreaseLevel();
             if (UnityEngine.Input.anyKey && !UnityEngine.Input.GetKey(UnityEngine.KeyCode.LeftArrow) && !UnityEngine.Input.GetKey(UnityEngine.KeyCode.RightArrow) && !UnityEngine.Input.GetKey(UnityEngine.KeyCode.PageUp) && !UnityEngine.Input.GetKey(UnityEngine.KeyCode.PageDown)) quit = true;

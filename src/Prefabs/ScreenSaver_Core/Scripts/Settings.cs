@@ -25,16 +25,16 @@ public class Settings : UnityEngine.MonoBehaviour {
         }
         if (UnityEngine.PlayerPrefs.HasKey("camera_speed")) {
             int cameraSpeed = UnityEngine.PlayerPrefs.GetInt("camera_speed", 5);
-            AnimationCycler cycler = cameraObject.GetComponent("Camera Update") as AnimationCycler;
+            AnimationCycler cycler = cameraObject.GetComponent<AnimationCycler>();
             cycler.animation_speed = cycler.animation_speed / 5 * cameraSpeed;
         }
-        if (UnityEngine.PlayerPrefs.HasKey("display_fps")) ((UnityEngine.Behaviour)core.GetComponent("Display FPS")).enabled = UnityEngine.PlayerPrefs.GetInt("display_fps", 0) != 0;
+        if (UnityEngine.PlayerPrefs.HasKey("display_fps")) core.GetComponent<FpsCounter>().enabled = UnityEngine.PlayerPrefs.GetInt("display_fps", 0) != 0;
         if (UnityEngine.PlayerPrefs.HasKey("mousemove_close")) core.GetComponent<Control>().mousemove_close = UnityEngine.PlayerPrefs.GetInt("mousemove_close", 0) != 0;
         if (UnityEngine.PlayerPrefs.HasKey("serial_key")) {
             registered = true;
             if (UnityEngine.PlayerPrefs.HasKey("clock_settings")) {
                 int clockSetting = UnityEngine.PlayerPrefs.GetInt("clock_settings", 0);
-                (core.GetComponent("Display Clocks") as ClockDisplay).SetTimeFormat(clockSetting);
+                core.GetComponent<ClockDisplay>().SetTimeFormat(clockSetting);
             }
             if (UnityEngine.PlayerPrefs.HasKey("photo")) {
                 string photoPath = UnityEngine.PlayerPrefs.GetString("photo");
@@ -48,9 +48,9 @@ public class Settings : UnityEngine.MonoBehaviour {
                 }
             }
         } else {
-            (core.GetComponent("Display GUI") as SplashScreen).display_splash_screen = true;
+            core.GetComponent<SplashScreen>().display_splash_screen = true;
         }
         yield return new UnityEngine.WaitForSeconds(1);
-        (core.GetComponent("Display GUI") as SplashScreen).display_load_screen = false;
+        core.GetComponent<SplashScreen>().display_load_screen = false;
     }
 }
