@@ -23,8 +23,9 @@ public static class Program {
     public static void Main(string[] args) {
         UnityEngine.PlayerPrefs.values = args.Skip(1).Where(a => a.Contains('=')).ToDictionary(a => a.Split('=')[0], a => a.Split('=', 2)[1]);
         List<string[]> input = args.Skip(1).Where(a => !a.Contains('=')).Select(a => a.Split(':', 2)).ToList();
+        float seconds = float.Parse(args[0]);
         Build();
-        while (!UnityEngine.Player.quit && UnityEngine.Time.time < float.Parse(args[0])) {
+        while (!UnityEngine.Player.quit && UnityEngine.Time.time < seconds) {
             List<string[]> due = input.FindAll(i => float.Parse(i[0]) <= UnityEngine.Time.time);
             input.RemoveAll(due.Contains);
             UnityEngine.Input.pressed = due.ConvertAll(i => i[1]);

@@ -175,7 +175,8 @@ public static class Player {
         foreach (var b in Behaviours()) Call(b, "Update");
         foreach (var c in pending) if (c.due <= Time.time) Step(c.routine); else routines.Add(c);
         foreach (var b in Behaviours()) Call(b, "OnGUI");
-        if (screen.ToString() != last) Log("screen:" + (last = screen.ToString()));
+        string shown = screen.ToString();
+        if (shown != last) Log("screen:" + (last = shown));
         screen.Clear();
         Time.time = ++frames / 60f;
     }
