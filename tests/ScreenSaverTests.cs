@@ -52,8 +52,11 @@ public class ScreenSaverTests {
         string output = Run("21");
         int[] clips = Clips(output);
         Assert.Equal(new[] { clips[0] % 3 + 1, (clips[0] + 1) % 3 + 1 }, clips[1..]);
-        Assert.Matches(@"9.90 screen: .* CrossFader \[0,0 1920x1080\] alpha 0.51\n9.92 animation \d speed 0.1\n", output);
+        Assert.Matches(@"9.92 Play animation \d\n9.92 screen: .* CrossFader \[0,0 1920x1080\] alpha 0.50\n", output);
         Assert.Contains("10.63 Destroy CrossFader", output);
+        Assert.DoesNotContain("error", output);
+        int[] afterRight = Clips(Run("32", "1.1:RightArrow"));
+        Assert.Equal(new[] { afterRight[0] % 3 + 1, (afterRight[0] + 1) % 3 + 1, afterRight[0], afterRight[0] % 3 + 1 }, afterRight[1..]);
     }
 
     [Fact]

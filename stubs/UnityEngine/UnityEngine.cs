@@ -89,9 +89,10 @@ public class Material : Object { public Texture2D mainTexture; }
 public class Texture2D : Object {
     public int width, height;
     public Texture2D(int width, int height, TextureFormat format = TextureFormat.RGB24, bool mipmap = true) { this.width = width; this.height = height; }
-    public void ReadPixels(Rect source, int destX, int destY, bool recalculateMipMaps) { }
+    public void ReadPixels(Rect source, int destX, int destY, bool recalculateMipMaps) { if (!Player.drawn) Player.Log("error: ReadPixels outside the drawn frame"); }
     public void Apply() { }
 }
+public class WaitForEndOfFrame { }
 public class WaitForSeconds { public float seconds; public WaitForSeconds(float seconds) => this.seconds = seconds; }
 public class WWW {
     public bool isDone = true;
@@ -160,6 +161,7 @@ public static class Input {
 }
 public static class Player {
     public static bool quit;
+    internal static bool drawn;
     static int frames;
     static string last;
     static StringBuilder screen = new();
@@ -178,6 +180,9 @@ public static class Player {
         string shown = screen.ToString();
         if (shown != last) Log("screen:" + (last = shown));
         screen.Clear();
+        drawn = true;
+        foreach (var c in routines.FindAll(c => c.routine.Current is WaitForEndOfFrame)) if (routines.Remove(c)) Step(c.routine);
+        drawn = false;
         Time.time = ++frames / 60f;
     }
     static Behaviour[] Behaviours() => GameObject.scene.SelectMany(o => o.components).OfType<Behaviour>().ToArray();

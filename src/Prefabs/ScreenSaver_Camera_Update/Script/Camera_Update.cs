@@ -16,7 +16,7 @@ public class AnimationCycler : UnityEngine.MonoBehaviour {
         int playingId = animation_id;
         animation[clipName].speed = animation_speed;
         animation.Play(clipName, UnityEngine.PlayMode.StopAll);
-        while (animation[clipName].time < animation[clipName].length - 0.01f) {
+        while (animation_id == playingId && animation[clipName].time < animation[clipName].length - 0.01f) {
             yield return null;
         }
         if (animation_id == playingId) {
@@ -36,6 +36,7 @@ public class AnimationCycler : UnityEngine.MonoBehaviour {
         StartCoroutine_Auto(PlayNewAnimation());
     }
     public System.Collections.IEnumerator CrossFade() {
+        yield return new UnityEngine.WaitForEndOfFrame();
         UnityEngine.Texture2D screenshot = new UnityEngine.Texture2D(UnityEngine.Screen.width, UnityEngine.Screen.height, UnityEngine.TextureFormat.RGB24, false);
         screenshot.ReadPixels(new UnityEngine.Rect(0, 0, UnityEngine.Screen.width, UnityEngine.Screen.height), 0, 0, false);
         screenshot.Apply();
