@@ -181,7 +181,7 @@ public static class Player {
         if (shown != last) Log("screen:" + (last = shown));
         screen.Clear();
         drawn = true;
-        foreach (var c in routines.FindAll(c => c.routine.Current is WaitForEndOfFrame)) if (routines.Remove(c)) Step(c.routine);
+        foreach (var c in routines.FindAll(c => c.routine.Current is WaitForEndOfFrame)) { routines.Remove(c); Step(c.routine); }
         drawn = false;
         Time.time = ++frames / 60f;
     }
