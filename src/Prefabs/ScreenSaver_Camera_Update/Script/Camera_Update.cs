@@ -8,7 +8,7 @@ public class AnimationCycler : UnityEngine.MonoBehaviour {
         fade_speed = 0.7f;
     }
     public void Start() {
-        animation_id = (int)UnityEngine.Mathf.Ceil(UnityEngine.Random.Range(1, animation.GetClipCount() + 1));
+        animation_id = UnityEngine.Random.Range(1, animation.GetClipCount() + 1);
         StartCoroutine_Auto(PlayNewAnimation());
     }
     public System.Collections.IEnumerator PlayNewAnimation() {
