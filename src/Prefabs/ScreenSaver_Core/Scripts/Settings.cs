@@ -10,9 +10,9 @@ public class Settings : UnityEngine.MonoBehaviour {
         UnityEngine.GameObject cameraObject = UnityEngine.GameObject.Find("Camera");
         UnityEngine.GameObject core = UnityEngine.GameObject.Find("Core");
         if (UnityEngine.PlayerPrefs.HasKey("graphics_quality")) {
-            int quality = UnityEngine.PlayerPrefs.GetInt("graphics_quality", 3);
-            UnityEngine.QualitySettings.currentLevel = (UnityEngine.QualityLevel)quality;
-            ((UnityEngine.Behaviour)cameraObject.GetComponent("GlowThresholdEffect")).enabled = quality >= 3;
+            UnityEngine.QualityLevel quality = (UnityEngine.QualityLevel)UnityEngine.PlayerPrefs.GetInt("graphics_quality", 3);
+            UnityEngine.QualitySettings.currentLevel = quality;
+            ((UnityEngine.Behaviour)cameraObject.GetComponent("GlowThresholdEffect")).enabled = quality >= UnityEngine.QualityLevel.Good;
         }
         if (UnityEngine.PlayerPrefs.HasKey("music_volume")) {
             float volume = UnityEngine.PlayerPrefs.GetInt("music_volume", 10) * 0.1f;
@@ -24,17 +24,15 @@ public class Settings : UnityEngine.MonoBehaviour {
             }
         }
         if (UnityEngine.PlayerPrefs.HasKey("camera_speed")) {
-            int cameraSpeed = UnityEngine.PlayerPrefs.GetInt("camera_speed", 5);
             AnimationCycler cycler = cameraObject.GetComponent<AnimationCycler>();
-            cycler.animation_speed = cycler.animation_speed / 5 * cameraSpeed;
+            cycler.animation_speed = cycler.animation_speed / 5 * UnityEngine.PlayerPrefs.GetInt("camera_speed", 5);
         }
         if (UnityEngine.PlayerPrefs.HasKey("display_fps")) core.GetComponent<FpsCounter>().enabled = UnityEngine.PlayerPrefs.GetInt("display_fps", 0) != 0;
         if (UnityEngine.PlayerPrefs.HasKey("mousemove_close")) core.GetComponent<Control>().mousemove_close = UnityEngine.PlayerPrefs.GetInt("mousemove_close", 0) != 0;
         if (UnityEngine.PlayerPrefs.HasKey("serial_key")) {
             registered = true;
             if (UnityEngine.PlayerPrefs.HasKey("clock_settings")) {
-                int clockSetting = UnityEngine.PlayerPrefs.GetInt("clock_settings", 0);
-                core.GetComponent<ClockDisplay>().SetTimeFormat(clockSetting);
+                core.GetComponent<ClockDisplay>().SetTimeFormat(UnityEngine.PlayerPrefs.GetInt("clock_settings", 0));
             }
             if (UnityEngine.PlayerPrefs.HasKey("photo")) {
                 string photoPath = UnityEngine.PlayerPrefs.GetString("photo");
