@@ -1,7 +1,7 @@
 using System.Text.RegularExpressions;
 using Xunit;
 
-// One short test a job of ../shared/jobs.md, then the rules that they rest on: each runs the scene that
+// One short test per feature of the screensaver, then the rules that they rest on: each runs the scene that
 // example/ builds, with preferences and input as its Main takes them, and reads what the run prints.
 public class ScreenSaverTests {
     static StringWriter Output() { StringWriter output = new StringWriter(); Console.SetOut(output); return output; }
